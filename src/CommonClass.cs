@@ -1,0 +1,20 @@
+namespace FPClient
+{
+    public static class CommonClass
+    {
+        public static bool Registerd;
+
+        public static class T11
+        {
+            /// <summary>
+            /// The whole number that the text holds, 0 where it holds none.
+            /// </summary>
+            public static int IntAsStrF(string text)
+            {
+                int value;
+                int.TryParse(text, out value);
+                return value;
+            }
+        }
+    }
+}
