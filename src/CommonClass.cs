@@ -4,12 +4,12 @@ namespace FPClient
     {
         public static bool Registerd;
 
-        public static class T11
+        public static class Parsing
         {
             /// <summary>
             /// The whole number that the text holds, 0 where it holds none.
             /// </summary>
-            public static int IntAsStrF(string text)
+            public static int StrToInt(string text)
             {
                 int value;
                 int.TryParse(text, out value);

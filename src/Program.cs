@@ -29,7 +29,7 @@ namespace FPClient
             string iniFilePath = iniExePath + "\\TalriliaAccessINI.ini";
             gConnRec.DBName = IniFileHelper.ReadValue("DBconnection", "DBName", iniFilePath, "EnrollData.mdb");
             gConnRec.PhotoPath = IniFileHelper.ReadValue("DBconnection", "PhotoPath", iniFilePath, @"C:\\PHOTO\");
-            gConnRec.Badge_ID = CommonClass.T11.IntAsStrF(IniFileHelper.ReadValue("RunMode", "Badge_ID", iniFilePath, "0"));
+            gConnRec.Badge_ID = CommonClass.Parsing.StrToInt(IniFileHelper.ReadValue("RunMode", "Badge_ID", iniFilePath, "0"));
             gConnRec.CustName = IniFileHelper.ReadValue("RunMode", "CustName", iniFilePath, "");
             // Only the exact text "TCP" selects network mode; any other protocol value, including
             // lowercase "tcp", falls through to the serial settings.
